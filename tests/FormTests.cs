@@ -38,7 +38,8 @@ namespace DriverRemover.Tests
                     Directory.Delete("/Windows");
             }
         }
-            [Fact]
+
+        [Fact]
         public void RemoveAsksTwiceThenRemovesAndReports()
         {
             string image = Helpers.NewImage(false);
@@ -46,12 +47,9 @@ namespace DriverRemover.Tests
             {
                 form.Show();
                 // "ドライバを読み込む" でオフラインの Dism が選ばれた状態
-                Type type = typeof(FormMain);
-                var flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
-                var usingApp = type.GetField("usingApp", flags);
+                var usingApp = typeof(FormMain).GetField("usingApp", Helpers.Private);
                 usingApp.SetValue(form, Enum.Parse(usingApp.FieldType, "Dism"));
-                type.GetField("selectDrive", flags).SetValue(form, image);
-                type.GetField("beforeSelectDrive", flags).SetValue(form, image);
+                typeof(FormMain).GetField("selectDrive", Helpers.Private).SetValue(form, image);
                 ((GroupBox)Helpers.Field(form, "groupBoxDriver")).Enabled = true;
                 ListView list = (ListView)Helpers.Field(form, "listViewDriver");
                 list.Items.Add(new ListViewItem(new[] { "oem1.inf", "contoso0.inf", "Contoso", "Net", "06/21/2016", "1.2.3.0" }));
@@ -95,6 +93,7 @@ namespace DriverRemover.Tests
                 Assert.Equal(new[] { "削除の確認" }, captions);
             }
         }
+
         [Fact]
         public void LinkOpensThePageOrReportsWhy()
         {
@@ -103,10 +102,10 @@ namespace DriverRemover.Tests
                 form.Show();
                 // Mono は URL を開けないため、リンク自身の catch がエラーを表示する
                 var captions = Helpers.Answer(DialogResult.OK);
-                typeof(FormMain).GetMethod("linkLabelTwitter_LinkClicked", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                typeof(FormMain).GetMethod("linkLabelTwitter_LinkClicked", Helpers.Private)
                     .Invoke(form, new object[] { null, null });
                 Assert.Equal(new[] { "" }, captions);
             }
         }
-}
+    }
 }

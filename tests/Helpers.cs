@@ -44,8 +44,9 @@ namespace DriverRemover.Tests
 
         public static string Inf(string image, string name) => Path.Combine(image, "Windows", "INF", name);
 
-        public static object Field(object o, string name) =>
-            o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+        public const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;
+
+        public static object Field(object o, string name) => o.GetType().GetField(name, Private).GetValue(o);
 
         // 表示されたメッセージボックスに順に答え、そのキャプションを記録する
         public static List<string> Answer(params DialogResult[] answers)
