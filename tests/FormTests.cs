@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Threading;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using ValviNor;
 using Xunit;
@@ -31,6 +32,10 @@ namespace DriverRemover.Tests
                     Assert.Equal(new object[] { "/ (/)" }, drives.Items.Cast<object>());
                     Assert.Equal(0, drives.SelectedIndex);
                 }
+
+                // Dism.exe の出力に確認語が無くても (日本語以外の Windows など) 起動は止まらない
+                Environment.SetEnvironmentVariable("ComSpec", "/bin/echo");
+                Assert.True(Task.Run(() => new Dism()).Wait(10000));
             }
             finally
             {

@@ -110,7 +110,7 @@ namespace DriverRemover
         {
             string r = null;
 
-            for (int i = 0; ; i++)
+            for (int i = 0; i < 4; i++)
             {
                 switch (i)
                 {
