@@ -635,6 +635,9 @@ namespace ValviNor
 			// フック解除用ハンドル
 			private static System.IntPtr m_hHook = new IntPtr(0);
 
+			// フック関数のデリゲート (フック中にガベージコレクションで解放されないよう保持する)
+			private static readonly HOOKPROC m_hookProc = new HOOKPROC(HookProc);
+
 
 			public static DialogResult Show(IWin32Window owner, string messageBoxText)
 			{
@@ -642,7 +645,7 @@ namespace ValviNor
 
 				System.IntPtr instanceHandle = GetWindowLong(m_ownerWindow.Handle, GWL_HINSTANCE);
 				System.IntPtr threadId = GetCurrentThreadId();
-				m_hHook = SetWindowsHookEx(WH_CBT, new HOOKPROC(HookProc), instanceHandle, threadId);
+				m_hHook = SetWindowsHookEx(WH_CBT, m_hookProc, instanceHandle, threadId);
 
 				return MessageBox.Show(m_ownerWindow, messageBoxText, DefaultConfig.Caption, DefaultConfig.Button, DefaultConfig.Icon, DefaultConfig.DefaultButton);
 			}
@@ -653,7 +656,7 @@ namespace ValviNor
 
 				System.IntPtr instanceHandle = GetWindowLong(m_ownerWindow.Handle, GWL_HINSTANCE);
 				System.IntPtr threadId = GetCurrentThreadId();
-				m_hHook = SetWindowsHookEx(WH_CBT, new HOOKPROC(HookProc), instanceHandle, threadId);
+				m_hHook = SetWindowsHookEx(WH_CBT, m_hookProc, instanceHandle, threadId);
 
 				return MessageBox.Show(m_ownerWindow, messageBoxText, caption, DefaultConfig.Button, DefaultConfig.Icon, DefaultConfig.DefaultButton);
 			}
@@ -664,7 +667,7 @@ namespace ValviNor
 
 				System.IntPtr instanceHandle = GetWindowLong(m_ownerWindow.Handle, GWL_HINSTANCE);
 				System.IntPtr threadId = GetCurrentThreadId();
-				m_hHook = SetWindowsHookEx(WH_CBT, new HOOKPROC(HookProc), instanceHandle, threadId);
+				m_hHook = SetWindowsHookEx(WH_CBT, m_hookProc, instanceHandle, threadId);
 
 				return MessageBox.Show(m_ownerWindow, messageBoxText, caption, button, DefaultConfig.Icon, DefaultConfig.DefaultButton);
 			}
@@ -675,7 +678,7 @@ namespace ValviNor
 
 				System.IntPtr instanceHandle = GetWindowLong(m_ownerWindow.Handle, GWL_HINSTANCE);
 				System.IntPtr threadId = GetCurrentThreadId();
-				m_hHook = SetWindowsHookEx(WH_CBT, new HOOKPROC(HookProc), instanceHandle, threadId);
+				m_hHook = SetWindowsHookEx(WH_CBT, m_hookProc, instanceHandle, threadId);
 
 				return MessageBox.Show(m_ownerWindow, messageBoxText, caption, button, icon, DefaultConfig.DefaultButton);
 			}
@@ -686,7 +689,7 @@ namespace ValviNor
 
 				System.IntPtr instanceHandle = GetWindowLong(m_ownerWindow.Handle, GWL_HINSTANCE);
 				System.IntPtr threadId = GetCurrentThreadId();
-				m_hHook = SetWindowsHookEx(WH_CBT, new HOOKPROC(HookProc), instanceHandle, threadId);
+				m_hHook = SetWindowsHookEx(WH_CBT, m_hookProc, instanceHandle, threadId);
 
 				return MessageBox.Show(m_ownerWindow, messageBoxText, caption, button, icon, defaultbutton);
 			}
