@@ -295,14 +295,14 @@ namespace DriverRemover
         private void RemoveDriver()
         {
             // 選択されたドライバの公開名
-            Func<string> selectFileName =
+            Func<string> selectPublicName =
                 () =>
                 {
                     return listViewDriver.SelectedItems[0].SubItems[((int)listViewDriverIndex.PublicName)].Text;
                 };
 
             // 選択されたドライバのファイル名
-            Func<string> selectName =
+            Func<string> selectFileName =
                 () =>
                 {
                     return listViewDriver.SelectedItems[0].SubItems[((int)listViewDriverIndex.FileName)].Text;
@@ -315,8 +315,8 @@ namespace DriverRemover
                     ValviNor.CenterMessageBox.Show(this, mes, cap, MessageBoxButtons.OK, icon);
                 };
 
-            string driverPublicName = (string)Invoke(selectFileName);
-            string driverFileName = (string)Invoke(selectName);
+            string driverPublicName = (string)Invoke(selectPublicName);
+            string driverFileName = (string)Invoke(selectFileName);
 
             MessageData message = null;
 
@@ -447,24 +447,24 @@ namespace DriverRemover
 
             DialogResult dr;
 
-            string fileName = string.Format("\"{0}\" を削除しますか？" + Environment.NewLine + Environment.NewLine + 
+            string message = string.Format("\"{0}\" を削除しますか？" + Environment.NewLine + Environment.NewLine + 
                                             "※Windowsの動作に必要なドライバを削除した場合、" + Environment.NewLine +
                                             "　Windowsやその他のソフトウェアを" +Environment.NewLine + 
                                             "　起動できなくなる可能性があります。", listViewDriver.SelectedItems[0].SubItems[((int)listViewDriverIndex.FileName)].Text);
 
-            dr = CenterMessageBox.Show(this, fileName, @"削除の確認", MessageBoxButtons.YesNo, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button2);
+            dr = CenterMessageBox.Show(this, message, @"削除の確認", MessageBoxButtons.YesNo, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button2);
             
             if (dr == DialogResult.No)
                 return;
 
             // 最終確認
-            fileName = string.Format("\"{0}\" を本当に削除してよろしいですか？" + Environment.NewLine + Environment.NewLine + 
+            message = string.Format("\"{0}\" を本当に削除してよろしいですか？" + Environment.NewLine + Environment.NewLine + 
                                      "※処理中はコンピュータの電源を切らないでください。" + Environment.NewLine +
                                      "※処理内容、処理後のコンピュータの全ての動作については、" + Environment.NewLine+
                                      "　『全ての責任を製作者は一切負うことが出来ません。』" + Environment.NewLine + 
                                      "※リスク、上記内容を理解し、同意できる場合のみ処理を開始してください。" , listViewDriver.SelectedItems[0].SubItems[((int)listViewDriverIndex.FileName)].Text);
 
-            dr = CenterMessageBox.Show(this, fileName, @"最終確認", MessageBoxButtons.YesNo, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button2);
+            dr = CenterMessageBox.Show(this, message, @"最終確認", MessageBoxButtons.YesNo, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button2);
 
             if (dr == DialogResult.No)
                 return;
