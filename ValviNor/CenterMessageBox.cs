@@ -49,7 +49,7 @@ namespace ValviNor
 		/// <returns></returns>
 		public static DialogResult Show(IWin32Window owner, System.Windows.Forms.FormWindowState ownerWindowsState, string messageBoxText, string caption, MessageBoxButtons button, MessageBoxIcon icon, MessageBoxDefaultButton defaultbutton)
 		{
-			bool isOccurredException = false;
+			bool isShown = false;
 			DialogResult dialogResult = DialogResult.None;
 
 			// CenterMessageBoxを利用する
@@ -58,13 +58,13 @@ namespace ValviNor
 				if ((owner != null) && (ownerWindowsState != FormWindowState.Minimized))
 				{
 					dialogResult = OriginalMessageBox.Show(owner, messageBoxText, caption, button, icon, defaultbutton);
-					isOccurredException = true;
+					isShown = true;
 				}
 			}
 			catch { }
 
 			// 例外発生時はMessageBox.Showを利用する
-			if (!isOccurredException)
+			if (!isShown)
 				dialogResult = MessageBox.Show(messageBoxText, caption, button, icon, defaultbutton);
 
 			return dialogResult;
@@ -137,7 +137,7 @@ namespace ValviNor
 		/// <returns></returns>
 		public static DialogResult Show(IWin32Window owner, bool ownerVisible, string messageBoxText, string caption, MessageBoxButtons button, MessageBoxIcon icon, MessageBoxDefaultButton defaultbutton)
 		{
-			bool isExceptionOccurred = false;
+			bool isShown = false;
 			DialogResult dialogResult = DialogResult.None;
 
 			// ownerが有効な場合はCenterMessageBoxを利用する
@@ -146,14 +146,14 @@ namespace ValviNor
 				if (((owner != null) & ownerVisible))
 				{
 					dialogResult = OriginalMessageBox.Show(owner, messageBoxText, caption, button, icon, defaultbutton);
-					isExceptionOccurred = true;
+					isShown = true;
 				}
 
 			}
 			catch { }
 
 			// 例外発生時はMessageBoxを利用する
-			if (!isExceptionOccurred)
+			if (!isShown)
 				dialogResult = MessageBox.Show(messageBoxText, caption, button, icon, defaultbutton);
 
 			return dialogResult;
@@ -226,7 +226,7 @@ namespace ValviNor
 		/// <returns></returns>
 		public static DialogResult Show(IWin32Window owner, string messageBoxText, string caption, MessageBoxButtons button, MessageBoxIcon icon, MessageBoxDefaultButton defaultbutton)
 		{
-			bool isExceptionOccurred = false;
+			bool isShown = false;
 			DialogResult dialogResult = DialogResult.None;
 
 			// ownerが有効な場合はCenterMessageBoxを利用する
@@ -235,14 +235,14 @@ namespace ValviNor
 				if ((owner != null))
 				{
 					dialogResult = OriginalMessageBox.Show(owner, messageBoxText, caption, button, icon, defaultbutton);
-					isExceptionOccurred = true;
+					isShown = true;
 				}
 
 			}
 			catch { }
 
 			// 例外発生時はMessageBoxを利用する
-			if (!isExceptionOccurred)
+			if (!isShown)
 				dialogResult = MessageBox.Show(messageBoxText, caption, button, icon, defaultbutton);
 
 			return dialogResult;
@@ -311,7 +311,7 @@ namespace ValviNor
 		/// <returns></returns>
 		public static DialogResult Show(System.Windows.Forms.FormWindowState ownerWindowsState, string messageBoxText, string caption, MessageBoxButtons button, MessageBoxIcon icon, MessageBoxDefaultButton defaultbutton)
 		{
-			bool isOccurredException = false;
+			bool isShown = false;
 			DialogResult dialogResult = DialogResult.None;
 
 			// CenterMessageBoxを利用する
@@ -320,13 +320,13 @@ namespace ValviNor
 				if ((Owner != null) && (ownerWindowsState != FormWindowState.Minimized))
 				{
 					dialogResult = OriginalMessageBox.Show(Owner, messageBoxText, caption, button, icon, defaultbutton);
-					isOccurredException = true;
+					isShown = true;
 				}
 			}
 			catch { }
 
 			// 例外発生時はMessageBox.Showを利用する
-			if (!isOccurredException)
+			if (!isShown)
 				dialogResult = MessageBox.Show(messageBoxText, caption, button, icon, defaultbutton);
 
 			return dialogResult;
@@ -395,7 +395,7 @@ namespace ValviNor
 		/// <returns></returns>
 		public static DialogResult Show(bool ownerVisible, string messageBoxText, string caption, MessageBoxButtons button, MessageBoxIcon icon, MessageBoxDefaultButton defaultbutton)
 		{
-			bool isExceptionOccurred = false;
+			bool isShown = false;
 			DialogResult dialogResult = DialogResult.None;
 
 			// ownerが有効な場合はCenterMessageBoxを利用する
@@ -404,14 +404,14 @@ namespace ValviNor
 				if (((Owner != null) & ownerVisible))
 				{
 					dialogResult = OriginalMessageBox.Show(Owner, messageBoxText, caption, button, icon, defaultbutton);
-					isExceptionOccurred = true;
+					isShown = true;
 				}
 
 			}
 			catch { }
 
 			// 例外発生時はMessageBoxを利用する
-			if (!isExceptionOccurred)
+			if (!isShown)
 				dialogResult = MessageBox.Show(messageBoxText, caption, button, icon, defaultbutton);
 
 			return dialogResult;
@@ -479,7 +479,7 @@ namespace ValviNor
 		/// <returns></returns>
 		public static DialogResult Show(string messageBoxText, string caption, MessageBoxButtons button, MessageBoxIcon icon, MessageBoxDefaultButton defaultbutton)
 		{
-			bool isExceptionOccurred = false;
+			bool isShown = false;
 			DialogResult dialogResult = DialogResult.None;
 
 			// ownerが有効な場合はCenterMessageBoxを利用する
@@ -488,13 +488,13 @@ namespace ValviNor
 				if ((Owner != null))
 				{
 					dialogResult = OriginalMessageBox.Show(Owner, messageBoxText, caption, button, icon, defaultbutton);
-					isExceptionOccurred = true;
+					isShown = true;
 				}
 			}
 			catch { }
 
 			// 例外発生時はMessageBoxを利用する
-			if (!isExceptionOccurred)
+			if (!isShown)
 				dialogResult = MessageBox.Show(messageBoxText, caption, button, icon, defaultbutton);
 
 			return dialogResult;
@@ -633,7 +633,7 @@ namespace ValviNor
 			private static IWin32Window m_ownerWindow = null;
 
 			// フック解除用ハンドル
-			private static System.IntPtr m_hHook = new IntPtr(0);
+			private static System.IntPtr m_hHook = IntPtr.Zero;
 
 			// フック関数のデリゲート (フック中にガベージコレクションで解放されないよう保持する)
 			private static readonly HOOKPROC m_hookProc = new HOOKPROC(HookProc);
@@ -714,7 +714,7 @@ namespace ValviNor
 					x = new IntPtr(rectOwner.Left + ((rectOwner.Right - rectOwner.Left)) / 2 - (rect.Right - rect.Left) / 2);
 					y = new IntPtr(rectOwner.Top + ((rectOwner.Bottom - rectOwner.Top)) / 2 - (rect.Bottom - rect.Top) / 2);
 
-					SetWindowPos(wParam, new IntPtr(0), x, y, new IntPtr(0), new IntPtr(0), new IntPtr(SWP_NOSIZE | SWP_NOZORDER | SWP_NOACTIVATE));
+					SetWindowPos(wParam, IntPtr.Zero, x, y, IntPtr.Zero, IntPtr.Zero, new IntPtr(SWP_NOSIZE | SWP_NOZORDER | SWP_NOACTIVATE));
 
 					// フックの解放
 					IntPtr retIntptr = CallNextHookEx(m_hHook, nCode, wParam, lParam);
