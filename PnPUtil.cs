@@ -133,7 +133,7 @@ namespace DriverRemover
                     {
                         result.Mes = string.Format(@"""{0}""の削除に成功しました。", driverFileName);
                         result.Cap = "正常に完了しました";
-                        result.Icon = MessageBoxIcon.Asterisk;
+                        result.Icon = MessageBoxIcon.Information;
                         result.Button = MessageBoxButtons.OK;
                     }
                     else if (pnPUtilResult.Contains(Define.PnPUtil.Result.Error.ERROR_USING))
@@ -154,7 +154,7 @@ namespace DriverRemover
             {
                 result.Mes = string.Format(@"""{0}""の削除に失敗しました。{1}", driverFileName, e.Message);
                 result.Cap = "削除に失敗しました";
-                result.Icon = MessageBoxIcon.Hand;
+                result.Icon = MessageBoxIcon.Error;
                 result.Button = MessageBoxButtons.OK;
             }
             return result;
