@@ -8,7 +8,7 @@ namespace NiSysCore
         // Windows のバージョン
         public enum OsVersion
         {
-            Other,      // 上記以外の Windows
+            Other,      // 下記以外の Windows
             Vista,
             Windows7,
             Windows8,
